@@ -934,9 +934,9 @@ namespace MinoVia
 				default:
 					return;
 			}
-			// This check comes after the lookup and before scoring, so the message appears for any
-			// 4–8 letter path, found or not.
-			if(!GlobalInst.settings.bRegistered && lblWord.Text.Length>3)
+			// This check comes after the lookup and before scoring, so the message appears only for
+			// a found 4–8 letter word, which then does not score.
+			if(iScore>=0 && !GlobalInst.settings.bRegistered && lblWord.Text.Length>3)
 			{
 				MessageBox.Show("Non-registered users cannot score on more than 3 letters.\nPlease register at www.wordgame-vendor.example, thankyou.",
 					"Please Register", MessageBoxButtons.OK);
@@ -1164,15 +1164,16 @@ namespace MinoVia
 			timer1.Stop();
 			picStop.Visible = false;
 			picStart.Visible = true;
-			// After the last round, iRound and iscore are reset so the next Start begins at round
-			// 1.
+			// After the last round, the game's score is reported, and iRound and the scores are
+			// reset so the next Start begins a new game at round 1.
 			if(iRound==iRounds)
 			{
 				PlayEndGame();
-				MessageBox.Show("Game Over. Your score was " + iscore.ToString() + ".", 
+				MessageBox.Show("Game Over. Your score was " + iscoretot.ToString() + ".", 
 					"Game Over",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				iRound=0;
 				iscore=0;
+				iscoretot=0;
 			}
 		}
 
@@ -1242,7 +1243,6 @@ namespace MinoVia
 		{
 			PlayButtonClick();
 			iRound += 1;
-			lblScore.Text = iscore.ToString();
 			lblRound.Text = iRound.ToString() + " / " + iRounds.ToString();
 			// ClearAll runs on the previous list before it is replaced, so that list's cells are
 			// reset.
@@ -1253,6 +1253,7 @@ namespace MinoVia
 			picStop.Visible = true;
 			this.iseconds = iSecondsPerRound;
 			iscore = 0;
+			lblScore.Text = iscore.ToString();
 			ShowTime();
 			listBox1.Items.Clear();	
 			lstMissed.Items.Clear();	

@@ -20,11 +20,18 @@ namespace MinoVia.localhost {
     public class Service1 : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         /// <summary>
-        /// All operations use the endpoint set here. Assigning Url on an instance redirects every
-        /// later call from that instance.
+        /// All operations use the endpoint set here: the config file's MinoVia.localhost.Service1
+        /// setting, else the fixed address. Assigning Url on an instance redirects every later
+        /// call from that instance.
         /// </summary>
         public Service1() {
-            this.Url = "http://www.valrorio.example/Service1.asmx";
+            string urlSetting = System.Configuration.ConfigurationSettings.AppSettings["MinoVia.localhost.Service1"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "http://www.valrorio.example/Service1.asmx";
+            }
         }
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ValroRio/Service1/CreateGame", RequestNamespace="http://tempuri.org/ValroRio/Service1", ResponseNamespace="http://tempuri.org/ValroRio/Service1", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
