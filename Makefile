@@ -29,8 +29,8 @@ $(OUT)/MinoViaServer.exe: stubs/*.cs | $(OUT)
 	$(MCS) -out:$@ -r:System.Xml.dll stubs/*.cs
 
 $(OUT)/MinoViaTests.exe: tests/*.cs $(OUT)/MinoVia.exe $(OUT)/MinoViaServer.exe
-	$(MCS) -out:$@ $(REFS) -r:$(OUT)/MinoVia.exe -r:$(OUT)/MinoViaServer.exe -r:$(NUNIT) -r:nunit.framework.dll -resource:tests/tests.beep.wav,tests.beep.wav -resource:src/Images/picStart.png,tests.Start.png -resource:src/FishRed.ico,tests.FishRed.ico tests/*.cs
-	cp src/MinoVia.exe.config $(OUT)/MinoViaTests.exe.config
+	$(MCS) -out:$@ $(REFS) -r:$(OUT)/MinoVia.exe -r:$(OUT)/MinoViaServer.exe -r:$(NUNIT) -r:/usr/lib/cli/nunit.framework-2.6.3/nunit.framework.dll -resource:tests/tests.beep.wav,tests.beep.wav -resource:src/Images/picStart.png,tests.Start.png -resource:src/FishRed.ico,tests.FishRed.ico tests/*.cs
+	sed s/8093/8094/ src/MinoVia.exe.config > $(OUT)/MinoViaTests.exe.config
 
 test: all $(OUT)/MinoViaTests.exe
 	cp $(NUNIT) /usr/lib/cli/nunit.*-2.6.3/*.dll $(OUT)/
