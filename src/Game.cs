@@ -618,8 +618,9 @@ namespace MinoVia
 			lstMissed.Items.Clear();
 			for(int k=0;k<sArr.Length;k++)
 			{
-				// Shows only words this player did not find, each once.
-				if(listBox1.FindStringExact(sArr[k])==-1 && lstMissed.FindStringExact(sArr[k])==-1)
+				// Shows only words this player did not find, each once; a round with no words
+				// gives one empty entry, which is not a word.
+				if(sArr[k].Length>0 && listBox1.FindStringExact(sArr[k])==-1 && lstMissed.FindStringExact(sArr[k])==-1)
 				{
 					lstMissed.Items.Add(sArr[k]);
 				}
