@@ -109,6 +109,7 @@ namespace MinoVia
 			// 
 			// lstGames
 			// 
+			this.lstGames.BackColor = System.Drawing.SystemColors.Window;
 			this.lstGames.ItemHeight = 16;
 			this.lstGames.Location = new System.Drawing.Point(10, 30);
 			this.lstGames.Name = "lstGames";
@@ -172,6 +173,7 @@ namespace MinoVia
 			// 
 			// lstChat
 			// 
+			this.lstChat.BackColor = System.Drawing.SystemColors.Window;
 			this.lstChat.ItemHeight = 16;
 			this.lstChat.Location = new System.Drawing.Point(10, 280);
 			this.lstChat.Name = "lstChat";
@@ -196,6 +198,7 @@ namespace MinoVia
 			// 
 			// lstOnline
 			// 
+			this.lstOnline.BackColor = System.Drawing.SystemColors.Window;
 			this.lstOnline.ItemHeight = 16;
 			this.lstOnline.Location = new System.Drawing.Point(360, 280);
 			this.lstOnline.Name = "lstOnline";
