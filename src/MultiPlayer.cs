@@ -248,7 +248,6 @@ namespace MinoVia
 
 		private void MultiPlayer_Load(object sender, System.EventArgs e)
 		{
-			this.Icon = GlobalInst._r.Icons["FishRed"];
 			this.SetDesktopBounds(lX,lY,lMainWidth,lMainHeight);
 			m_DelegateChat = new DelegateChat(this.SetChat);
 			m_DelegateLaunchGame = new DelegateLaunchGame(this.LaunchGame);
