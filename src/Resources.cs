@@ -3,6 +3,7 @@ namespace MinoVia
 	using System;
 	using System.Reflection;
 	using System.Collections;
+	using System.Runtime.InteropServices;
 
 	public class Resources : IDisposable
 	{
@@ -67,25 +68,31 @@ namespace MinoVia
 	public class Sound : IDisposable
 	{
 		[System.Runtime.InteropServices.DllImport("Winmm.dll")]
-		private static extern bool PlaySound(byte[] data, IntPtr hMod, uint dwFlags);
+		private static extern bool PlaySound(IntPtr data, IntPtr hMod, uint dwFlags);
 		private const uint SND_ASYNC = 0x1;
 		private const uint SND_MEMORY = 0x4;
 		private string _name = string.Empty;
 		private byte[] _data = null;
+		// Pinned while the Sound lives: asynchronous playback reads the data after PlaySound returns.
+		private GCHandle _handle;
 		internal Sound(string name, System.IO.Stream stream)
 		{
 			int size = (int)stream.Length;
-			_name = name.Split('.')[name.Split('.').Length-2];
+			_name = name.Split('.')[name.Split('.').Length-2].ToLower();
 			_data = new byte[size];
 			stream.Read(_data, 0, size);
+			stream.Close();
+			_handle = GCHandle.Alloc(_data, GCHandleType.Pinned);
 		}
 		public string Name { get{return _name;} }
 		public void Play()
 		{
-			PlaySound(_data, System.IntPtr.Zero, SND_ASYNC | SND_MEMORY);
+			PlaySound(_handle.AddrOfPinnedObject(), System.IntPtr.Zero, SND_ASYNC | SND_MEMORY);
 		}
 		public void Dispose()
 		{
+			if (_handle.IsAllocated)
+				_handle.Free();
 			GC.SuppressFinalize(this);
 		}
 	}
