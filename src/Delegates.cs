@@ -1,5 +1,6 @@
 namespace MinoVia
 {
+	public delegate void DelegateError(System.Exception ex);
 	public delegate void DelegateChat(string[] arrChat, int iChat, string sChat, string sOnline);
 	public delegate void DelegateFinishedStatus();
 	public delegate void DelegateGameStatus(string sTopName, string sTopScore, string sSecondsLeft, string sRound, string sRounds, string iStatus);

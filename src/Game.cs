@@ -656,6 +656,8 @@ namespace MinoVia
 			if(sEnabled=="true")
 			{
 				picReady.Visible = true;
+				picWaiting.Visible = false;
+				picRunning.Visible = false;
 			}
 			else
 			{
@@ -1051,7 +1053,7 @@ namespace MinoVia
 		}
 		private void Back()
 		{
-			if(wordList.Count==0)
+			if(wordList==null || wordList.Count==0)
 			{
 				return;
 			}
@@ -1153,8 +1155,16 @@ namespace MinoVia
 				bRunning = false;
 				this.Invoke(this.m_DelegateFinishedStatus,null);
 			}
-			catch(Exception)
+			catch(Exception err)
 			{
+				// A failed server call ends the round: unless the form is closing, the ready light
+				// comes back and the error is shown, so the player can try again.
+				bRunning = false;
+				if(bStopThread==false)
+				{
+					this.Invoke(this.m_DelegateReadyStatus,new object[] {"true",""});
+					this.Invoke(new DelegateError(Util.HandleError),new object[] {err});
+				}
 			}
 		}
 
@@ -1201,8 +1211,15 @@ namespace MinoVia
 				// Setting bStopThread ends both polling loops in ThreadTask before the player is
 				// removed.
 				bStopThread = true;
-				Service1 sv = new Service1();
-				sv.RemovePlayer(GlobalInst.sKey,iGameOID,gPlayer);
+				try
+				{
+					Service1 sv = new Service1();
+					sv.RemovePlayer(GlobalInst.sKey,iGameOID,gPlayer);
+				}
+				catch(Exception err)
+				{
+					Util.HandleError(err);
+				}
 			}
 			CloseFiles();
 		}

@@ -215,6 +215,27 @@ namespace MinoVia.Tests
 		}
 
 		[Test]
+		public void LostServerEndsTheRoundWithItsError()
+		{
+			Guid gAnn = Guid.NewGuid();
+			int iGameOID = sv.CreateGame(GlobalInst.sKey, gAnn, 4, 2, 30, "Ann");
+			sv.LaunchGame(GlobalInst.sKey, iGameOID);
+			Game ga = Launch(iGameOID, gAnn, "Ann", 2, 30);
+			Helper.Click(ga, "picReady");
+			Assert.IsTrue(WaitFor(delegate { return ga.bRunning; }));
+			server.Stop();
+			Assert.IsTrue(WaitFor(delegate { return Helper.Modals.Count > 0; }), "the failure is shown");
+			StringAssert.StartsWith("Error:", Helper.AllModals());
+			Assert.IsFalse(ga.bRunning);
+			Assert.IsTrue(((Control)Helper.Get(ga, "picReady")).Visible, "the ready light comes back");
+			Assert.IsFalse(((Control)Helper.Get(ga, "picRunning")).Visible);
+			ga.Close();
+			Assert.IsTrue(ga.IsDisposed, "the player still leaves");
+			Assert.AreEqual(2, Helper.Modals.Count, "and is told the server is gone");
+			server.Start("http://127.0.0.1:8094/");
+		}
+
+		[Test]
 		public void PlayerWhoLeavesIsNoLongerWaitedFor()
 		{
 			Guid gAnn = Guid.NewGuid();

@@ -108,6 +108,8 @@ namespace MinoVia.Tests
 		public void BackAndClear()
 		{
 			Game g = StartGame(4, 1);
+			Helper.Click(g, "pictureBox2");
+			Assert.AreEqual(0, Helper.Modals.Count, "Back before a round does nothing");
 			StartRound(g);
 			Label lblWord = (Label)Helper.Get(g, "lblWord");
 			Helper.ClickCells(g, new int[] { 0, 1, 1, 1 });
