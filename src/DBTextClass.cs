@@ -16,7 +16,7 @@ namespace MinoVia
         private int max, min, dx;
         bool lastindex = false;
         private bool binarykey = false;
-        private int comp1, comp2;
+        private int comp1;
 
         public DBTextClass(string fstr, int sze)
         {
@@ -69,8 +69,7 @@ namespace MinoVia
         /// </summary>
         public int FindRecord(string sLookup)
         {
-            byte[] Lookup = new byte[20];
-            Lookup = StrToByteArray(sLookup);
+            byte[] Lookup = StrToByteArray(sLookup);
 
             // Search starts at the middle record, e.g. index 4 for 10 records.
             int i=(numrecords-1) / 2;
@@ -79,13 +78,13 @@ namespace MinoVia
             if (numrecords == 0) return -1;
             else if (numrecords == 1)
             {
-                fs.Seek(0L, 0);
+                fs.Seek(0L, SeekOrigin.Begin);
                 buf = new byte[keysize + 1];
                 fs.Read(buf, 0, keysize);
                 buf[keysize] = 0;
                 comp1 = Compare(Lookup, buf);
-                if (comp1 == 2) return 0;
-                else if (comp1 == 0 || comp1 == 1) return -1;
+                if (comp1 == EQ) return 0;
+                else if (comp1 == GT || comp1 == LT) return -1;
             }
             else
             {
@@ -93,20 +92,19 @@ namespace MinoVia
                 max = numrecords - 1;
                 min = 0;
                 comp1 = NE;
-                comp2 = NE;
                 buf = new byte[keysize + 1];
                 do
                 {
                     CalculateBinaryIndex(ref i);
                     // The position is an int product, so record offsets beyond int range would
                     // overflow.
-                    fs.Seek(i * keysize, 0);
+                    fs.Seek(i * keysize, SeekOrigin.Begin);
                     fs.Read(buf, 0, keysize);
                     buf[keysize] = 0;
                     comp1 = Compare(Lookup, buf);
-                } while (comp1 != 2 && !lastindex);
-                if (comp1 == 2) return 0;
-                else if (comp1 == 0 || comp1 == 1) return -1;
+                } while (comp1 != EQ && !lastindex);
+                if (comp1 == EQ) return 0;
+                else if (comp1 == GT || comp1 == LT) return -1;
 			}
             return -1;
         }
