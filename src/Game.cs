@@ -331,7 +331,7 @@ namespace MinoVia
 			this.picReady.Size = new System.Drawing.Size(126, 126);
 			this.picReady.TabIndex = 21;
 			this.picReady.TabStop = false;
-			this.picReady.Click += new System.EventHandler(this.pictureBox1_Click_1);
+			this.picReady.Click += new System.EventHandler(this.picReady_Click);
 			// 
 			// pictureBox2
 			// 
@@ -552,18 +552,18 @@ namespace MinoVia
 			string sSecondsLeft,
 			string sRound,
 			string sRounds,
-			string iStatus)
+			string sStatus)
 		{
 			// "1" and "2" come from ThreadTask's lead-change check. Other values leave the
 			// win/lose markers untouched.
-			if(iStatus == "1")
+			if(sStatus == "1")
 			{
 				PlayLostWin();
 				picLosing.Visible = true;
 				picWinning.Visible = false;
 				lblTopName.ForeColor = Color.Red;
 			}
-			else if(iStatus == "2")
+			else if(sStatus == "2")
 			{
 				PlayGainedWin();
 				picLosing.Visible = false;
@@ -646,7 +646,7 @@ namespace MinoVia
 			}
 			else
 			{
-				picReady.Visible = true;;
+				picReady.Visible = true;
 			}
 		}
 		public void SetReadyStatus(
@@ -669,7 +669,7 @@ namespace MinoVia
 		{
 			try
 			{
-				this.Icon = GlobalInst._r.Icons["FishRed"];
+				this.Icon = GlobalInst.resources.Icons["FishRed"];
 				m_DelegateGameStatus = new DelegateGameStatus(this.SetGameStatus);
 				m_DelegateReadyStatus = new DelegateReadyStatus(this.SetReadyStatus);
 				m_DelegateFinishedStatus = new DelegateFinishedStatus(this.SetFinishedStatus);
@@ -765,7 +765,7 @@ namespace MinoVia
 		}
 		private void Randomize()
 		{
-			int[] icons = {66,67,68,70,71,72,74,75,76,77,78,80,81,82,83,84,86,87,88,89,90};
+			int[] consonants = {66,67,68,70,71,72,74,75,76,77,78,80,81,82,83,84,86,87,88,89,90};
 			int[] vowels = {65, 69, 73, 79, 85};
 
 			int iVowel;
@@ -786,12 +786,12 @@ namespace MinoVia
 						// 10.
 						if(rnd.Next(100) < GlobalInst.settings.percVowel)
 						{
-							iVowel = vowels[rnd.Next(5)];
+							iVowel = vowels[rnd.Next(vowels.Length)];
 							arrButtons[i,j].Text = Convert.ToChar(iVowel).ToString();
 						}
 						else
 						{
-							iLetter = icons[rnd.Next(21)];
+							iLetter = consonants[rnd.Next(consonants.Length)];
 							// Q is always dealt as "QU", drawn in the small font so two letters
 							// fit.
 							if(iLetter == 81)
@@ -905,52 +905,52 @@ namespace MinoVia
 		}
 		private void CheckWord()
 		{
-			int iScore=-1;
-			int iFlag=0;
+			int iRecord=-1;
+			int iPoints=0;
 			// Only lengths 3 to 8 are looked up. Shorter or longer paths never score.
 			switch(lblWord.Text.Length)	
 			{
 				case 3:
-					iScore=word3.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score3;
+					iRecord=word3.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score3;
 					break;
 				case 4:
-					iScore=word4.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score4;
+					iRecord=word4.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score4;
 					break;
 				case 5:
-					iScore=word5.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score5;
+					iRecord=word5.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score5;
 					break;
 				case 6:
-					iScore=word6.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score6;
+					iRecord=word6.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score6;
 					break;
 				case 7:
-					iScore=word7.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score7;
+					iRecord=word7.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score7;
 					break;
 				case 8:
-					iScore=word8.FindRecord(lblWord.Text.ToUpper());
-					iFlag=GlobalInst.settings.score8;
+					iRecord=word8.FindRecord(lblWord.Text.ToUpper());
+					iPoints=GlobalInst.settings.score8;
 					break;
 				default:
 					return;
 			}
 			// This check comes after the lookup and before scoring, so the message appears only for
 			// a found 4–8 letter word, which then does not score.
-			if(iScore>=0 && !GlobalInst.settings.bRegistered && lblWord.Text.Length>3)
+			if(iRecord>=0 && !GlobalInst.settings.bRegistered && lblWord.Text.Length>3)
 			{
 				MessageBox.Show("Non-registered users cannot score on more than 3 letters.\nPlease register at www.wordgame-vendor.example, thankyou.",
 					"Please Register", MessageBoxButtons.OK);
 				return;
 			}
 			// A negative record means the word is not in the list.
-			if(iScore>=0)
+			if(iRecord>=0)
 			{
 				// iscore is this round's score; iscoretot keeps running across rounds.
-				iscore+=iFlag;
-				iscoretot+=iFlag;
+				iscore+=iPoints;
+				iscoretot+=iPoints;
 				lblScore.Text=iscore.ToString();
 				PlayWordClick();
 				listBox1.Items.Add(lblWord.Text);
@@ -960,7 +960,7 @@ namespace MinoVia
 		}
 		private void PlayGameSound(string str)
 		{
-			Sound sd = GlobalInst._r.Sounds[str];
+			Sound sd = GlobalInst.resources.Sounds[str];
 			if(sd!=null)
 				sd.Play();
 		}
@@ -1121,8 +1121,8 @@ namespace MinoVia
 				sv.GameGo(GlobalInst.sKey,iGameOID);
 				bRunning = true;
 				int iTime = 1;
-				int iCount = 0;
-				string sMsg = "";
+				int iTopScore = 0;
+				string sTopName = "";
 				string sOldLastID = "";
 				string sNewLastID = "";
 				int iStatus = 0;
@@ -1130,7 +1130,7 @@ namespace MinoVia
 				// closing.
 				while(iTime > 0 && bStopThread==false)
 				{
-					sv.GetGameStatus(GlobalInst.sKey,iGameOID,gPlayer,iscore,ref iRounds,ref iRound,ref iTime,ref iCount,ref sMsg,ref sNewLastID); 
+					sv.GetGameStatus(GlobalInst.sKey,iGameOID,gPlayer,iscore,ref iRounds,ref iRound,ref iTime,ref iTopScore,ref sTopName,ref sNewLastID); 
 					// Status 2 means this player just took the lead and 1 means it just lost it.
 					// Any other change, or no change, sends 0 so the indicator stays as it is.
 					if(sOldLastID != sNewLastID)
@@ -1144,7 +1144,7 @@ namespace MinoVia
 							iStatus = 2;
 						}
 					}
-					this.Invoke(this.m_DelegateGameStatus,new object[] {sMsg,iCount.ToString(),iTime.ToString(),iRound.ToString(),iRounds.ToString(),iStatus.ToString()});
+					this.Invoke(this.m_DelegateGameStatus,new object[] {sTopName,iTopScore.ToString(),iTime.ToString(),iRound.ToString(),iRounds.ToString(),iStatus.ToString()});
 					System.Threading.Thread.Sleep(500);
 					// Updated after the Invoke so each poll compares against the previous poll's
 					// leader.
@@ -1286,7 +1286,7 @@ namespace MinoVia
 			Stop();
 		}
 
-		private void pictureBox1_Click_1(object sender, System.EventArgs e)
+		private void picReady_Click(object sender, System.EventArgs e)
 		{
 			PlayButtonClick();
 			ImReady();
@@ -1295,12 +1295,12 @@ namespace MinoVia
 		private bool ColorIt(ArrayList arrI, ArrayList arrJ, string sWord,
 			int iIndex, int i,int j,int a,int b)
 		{
-			bool iFound=false;
+			bool bFound=false;
 			// The argument order swaps here: (a,b) becomes the cell searched and (i,j) the parent.
 			// The parent is coloured only after its child succeeded, which gives the unwinding
 			// order DoFind relies on.
-			iFound = FindWord(arrI,arrJ,sWord,iIndex,a,b,i,j);
-			if(iFound==true)
+			bFound = FindWord(arrI,arrJ,sWord,iIndex,a,b,i,j);
+			if(bFound==true)
 			{
 				arrButtons[i,j].BackColor=GlobalInst.colMissed;
 				arrButtons[i,j].Refresh();
@@ -1315,7 +1315,7 @@ namespace MinoVia
 					arrJ.RemoveAt(arrJ.Count-1);
 				}
 			}
-			return iFound;
+			return bFound;
 		}
 		private bool TestOrigin(ArrayList arrI,ArrayList arrJ, int i, int iOrig, int j, int jOrig)
 		{
@@ -1333,7 +1333,7 @@ namespace MinoVia
 		private bool FindWord(ArrayList arrI, ArrayList arrJ, string sWord,
 			int iIndex, int i,int j,int iOrig, int jOrig)
 		{
-			bool iFound=false;
+			bool bFound=false;
 			// The cell is pushed onto the path before the letter test. On a mismatch the caller's
 			// ColorIt pops it again, so arrI/arrJ always hold just the cells of the partial match.
 			arrI.Add(i);
@@ -1358,37 +1358,37 @@ namespace MinoVia
 			// completes the word. Only one path is ever highlighted.
 			if(i>0 && TestOrigin(arrI,arrJ,i-1,iOrig,j,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j);
 			}
-			if(!iFound && i<iGrid-1 && TestOrigin(arrI,arrJ,i+1,iOrig,j,jOrig))
+			if(!bFound && i<iGrid-1 && TestOrigin(arrI,arrJ,i+1,iOrig,j,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j);
 			}
-			if(!iFound && j>0 && TestOrigin(arrI,arrJ,i,iOrig,j-1,jOrig))
+			if(!bFound && j>0 && TestOrigin(arrI,arrJ,i,iOrig,j-1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i,j-1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i,j-1);
 			}
-			if(!iFound && j<iGrid-1 && TestOrigin(arrI,arrJ,i,iOrig,j+1,jOrig))
+			if(!bFound && j<iGrid-1 && TestOrigin(arrI,arrJ,i,iOrig,j+1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i,j+1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i,j+1);
 			}
-			if(!iFound && i>0 && j>0 && TestOrigin(arrI,arrJ,i-1,iOrig,j-1,jOrig))
+			if(!bFound && i>0 && j>0 && TestOrigin(arrI,arrJ,i-1,iOrig,j-1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j-1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j-1);
 			}
-			if(!iFound && i<iGrid-1 && j<iGrid-1 && TestOrigin(arrI,arrJ,i+1,iOrig,j+1,jOrig))
+			if(!bFound && i<iGrid-1 && j<iGrid-1 && TestOrigin(arrI,arrJ,i+1,iOrig,j+1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j+1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j+1);
 			}
-			if(!iFound && i>0 && j<iGrid-1 && TestOrigin(arrI,arrJ,i-1,iOrig,j+1,jOrig))
+			if(!bFound && i>0 && j<iGrid-1 && TestOrigin(arrI,arrJ,i-1,iOrig,j+1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j+1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i-1,j+1);
 			}
-			if(!iFound && i<iGrid-1 && j>0 && TestOrigin(arrI,arrJ,i+1,iOrig,j-1,jOrig))
+			if(!bFound && i<iGrid-1 && j>0 && TestOrigin(arrI,arrJ,i+1,iOrig,j-1,jOrig))
 			{
-				iFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j-1);
+				bFound=ColorIt(arrI,arrJ,sWord,iIndex+1,i,j,i+1,j-1);
 			}
-			return iFound;
+			return bFound;
 		}
 		/// <summary>
 		/// Recursive, one character per call; it expects at least one character.
@@ -1412,7 +1412,7 @@ namespace MinoVia
 			string sw = Reverse(sTemp);
 			ArrayList arrI = new ArrayList();
 			ArrayList arrJ = new ArrayList();
-			bool iFound=false;
+			bool bFound=false;
 			for(i=0;i<iGrid;i++)
 			{
 				for(j=0;j<iGrid;j++)
@@ -1427,13 +1427,13 @@ namespace MinoVia
 			{
 				for(j=0;j<iGrid;j++)
 				{
-					if(iFound==false)
+					if(bFound==false)
 					{
 						// The path is reset for each start cell. Once a match is found, the
 						// remaining start cells are skipped.
 						arrI.Clear();
 						arrJ.Clear();
-						iFound = FindWord(arrI,arrJ,sw,0,i,j,-1,-1);
+						bFound = FindWord(arrI,arrJ,sw,0,i,j,-1,-1);
 					}
 				}
 			}
