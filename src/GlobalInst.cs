@@ -8,7 +8,7 @@ namespace MinoVia
 		public static Settings settings = new Settings();
 		// Sent as sCode on every call to the game server.
 		public const string sKey = "MINOVIA-CLIENT-3";
-		public static Resources _r = new Resources(Assembly.GetExecutingAssembly());
+		public static Resources resources = new Resources(Assembly.GetExecutingAssembly());
 		public static bool bSound = true;
 		// A cell's plain, chosen, last-chosen and highlighted colours.
 		public static Color colGray = Color.LightGray;

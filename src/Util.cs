@@ -86,7 +86,7 @@ namespace MinoVia
 	{
 		if (GlobalInst.bSound)
 		{
-			Sound s = GlobalInst._r.Sounds[str];
+			Sound s = GlobalInst.resources.Sounds[str];
 			if (s != null) s.Play();
 		}
 	}

@@ -228,7 +228,7 @@ namespace MinoVia.Tests
 		[Test]
 		public void ResourcesFindEmbeddedFilesByName()
 		{
-			Assert.IsNotNull(GlobalInst._r.Icons["FishRed"], "the game's icon");
+			Assert.IsNotNull(GlobalInst.resources.Icons["FishRed"], "the game's icon");
 			Resources r = new Resources(Assembly.GetExecutingAssembly());
 			Assert.AreEqual(126, r.Bitmaps["Start"].Width);
 			Assert.IsNotNull(r.Icons["fishred"]);
