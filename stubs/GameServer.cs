@@ -372,9 +372,9 @@ namespace MinoVia.Stubs
 			for (int k = 0; k < arr.Length; k++)
 			{
 				if (rnd.Next(100) < 35)
-					arr[k] = sVowels[rnd.Next(5)].ToString();
+					arr[k] = sVowels[rnd.Next(sVowels.Length)].ToString();
 				else
-					arr[k] = sConsonants[rnd.Next(21)].ToString();
+					arr[k] = sConsonants[rnd.Next(sConsonants.Length)].ToString();
 				if (arr[k] == "Q") arr[k] = "QU";
 			}
 			return arr;
